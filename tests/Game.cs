@@ -1,0 +1,59 @@
+using System.IO;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+	/// <summary>
+	/// One run of the game through the example's runner, with the saves in memory; it starts at the title.
+	/// </summary>
+	public class Game
+	{
+		readonly StringWriter m_Output = new StringWriter();
+		public readonly Runner Runner;
+
+		public Game(string platform = null)
+		{
+			Runner = new Runner(null, m_Output);
+			Application.platform = RuntimePlatform.Android;
+			UnityEngine.Purchasing.UnityPurchasing.AnswerPaid = false;
+			Runner.Boot();
+			Run("wait 2.5");
+		}
+
+		/// <summary>Runs the commands; returns what they printed.</summary>
+		public string Run(params string[] commands)
+		{
+			int start = m_Output.GetStringBuilder().Length;
+			foreach (string command in commands) Runner.Execute(command);
+			return m_Output.ToString().Substring(start);
+		}
+
+		public string Data(string key) { return DataManager.Shard.Load_Data(key); }
+
+		public void Save(string key, string value) { DataManager.Shard.Save_Data(key, value); }
+
+		public static GameObject Find(string name)
+		{
+			foreach (GameObject go in Engine.SceneObjects())
+			{
+				if (go.name == name) return go;
+			}
+			return null;
+		}
+
+		public static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
+
+		public static string Text(string name) { return Get<UILabel>(name).text; }
+
+		/// <summary>From the title through stage and mission select into a mission.</summary>
+		public string Enter(int stage, int mission)
+		{
+			return Run("send MainMenu_Manager Play", "wait 1", "send Stage_" + stage + " Play", "wait 1",
+				"send Mission_" + mission + " Play", "wait 1");
+		}
+	}
+}
