@@ -41,7 +41,7 @@ namespace Example
 		static GameObject Palette()
 		{
 			GameObject root = Go("ObjectList");
-			PaletteEntry(root, "Block_L", eBlockType.eL_90, 0f, new Vector2(3f, 2f));
+			PaletteEntry(root, "Block_L", eBlockType.eL_90, 90f, new Vector2(3f, 2f));
 			PaletteEntry(root, "Block_Spring", eBlockType.eSpring, 0f, new Vector2(3f, 1f));
 			PaletteEntry(root, "Block_Circle", eBlockType.eCircle_In, 0f, new Vector2(4f, 4f));
 			return root;
@@ -188,7 +188,7 @@ namespace Example
 				star.m_Effect = effect;
 				list.m_CandyList.Add(star);
 			}
-			Shape<CircleCollider2D>(Go("Goal", root, MarbleX, -0.8f, "Tag_Goal"), 0.15f, false);
+			Shape<CircleCollider2D>(Go("Goal", root, MarbleX, -1.3f, "Tag_Goal"), 0.15f, false);
 			Shape<BoxCollider2D>(Go("Die_Line", root, 0f, -3f, "Tag_Die"), 1f, true).size = new Vector2(40f, 0.2f);
 
 			Static_Object teleportA = Teleport(list, "Teleport_A", stage == 4 ? MarbleX : 5.5f, 1.5f);
@@ -223,7 +223,7 @@ namespace Example
 				row.m_DominoList.Add(piece.transform);
 			}
 
-			Static_Object second = Piece(list, "Static_Marble", "Tag_Marble", 3.5f, 1.8f);
+			Static_Object second = Piece(list, "Static_Marble", "Tag_Marble", 3.5f, 1.4f);
 			second.m_Rigidbody2DList.Add(Body(second.gameObject));
 			Shape<CircleCollider2D>(second.gameObject, 0.1f, false);
 			second.gameObject.AddComponent<Static_Object_Marble>();

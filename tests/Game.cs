@@ -15,7 +15,7 @@ namespace Tests
 		readonly StringWriter m_Output = new StringWriter();
 		public readonly Runner Runner;
 
-		public Game(string platform = null)
+		public Game()
 		{
 			Runner = new Runner(null, m_Output);
 			Application.platform = RuntimePlatform.Android;
@@ -48,6 +48,14 @@ namespace Tests
 		public static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
 
 		public static string Text(string name) { return Get<UILabel>(name).text; }
+
+		/// <summary>Straight into a mission, as the result's buttons go, and on until its intro pan has ended.</summary>
+		public string Mission(int stage, int mission)
+		{
+			COMMON.Common.Shared.m_StageIndex = stage;
+			COMMON.Common.Shared.m_MissionIndex = mission;
+			return Run("send UI_SceneChange Set_SceneChange eInGame", "wait 5");
+		}
 
 		/// <summary>From the title through stage and mission select into a mission.</summary>
 		public string Enter(int stage, int mission)
