@@ -86,11 +86,6 @@ namespace UnityEngine
 		public List<string> m_Triggers = new List<string>();
 		public List<TriggerEvent> m_Events = new List<TriggerEvent>();
 
-		public string lastTrigger
-		{
-			get { return m_Triggers.Count > 0 ? m_Triggers[m_Triggers.Count - 1] : null; }
-		}
-
 		public void AddEvent(string trigger, string message, float delay)
 		{
 			m_Events.Add(new TriggerEvent { trigger = trigger, message = message, delay = delay });
