@@ -499,7 +499,7 @@ namespace UnityEngine
 			foreach (Timed t in s_Timed.ToArray())
 			{
 				bool due;
-				if (t.m_Owner != null || t.m_Scaled) due = s_Time + 1e-6 >= t.m_At;
+				if (t.m_Scaled) due = s_Time + 1e-6 >= t.m_At;
 				else if (t.m_Frame > 0) due = FrameCount >= t.m_Frame;
 				else due = s_UnscaledTime + 1e-6 >= t.m_At;
 				if (!due || !s_Timed.Contains(t)) continue;

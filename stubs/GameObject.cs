@@ -26,7 +26,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform { get { return m_Transform; } }
-		public GameObject gameObject { get { return this; } }
 
 		public bool activeSelf { get { return m_ActiveSelf; } }
 
@@ -92,7 +91,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) { Send(methodName, new object[0]); }
 
-		public void SendMessage(string methodName, object value) { Send(methodName, new object[] { value }); }
 
 		void Send(string methodName, object[] args)
 		{

@@ -63,8 +63,6 @@ namespace UnityEngine
 			return c != null ? map[c] : copy;
 		}
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original, null); }
-
 		static GameObject CloneTree(GameObject source, Dictionary<Object, Object> map)
 		{
 			var copy = new GameObject(source.name);

@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1f;
 		public static float time { get { return (float)Engine.s_Time; } }
-		public static float deltaTime { get { return Engine.s_DeltaTime; } }
 		public static float unscaledTime { get { return (float)Engine.s_UnscaledTime; } }
 	}
 

@@ -32,6 +32,15 @@ namespace Tests
 			return m_Output.ToString().Substring(start);
 		}
 
+		/// <summary>A purchase that the billing stand-in answers paid, at this test's own call.</summary>
+		public string Buy(string shop, string method)
+		{
+			UnityEngine.Purchasing.UnityPurchasing.AnswerPaid = true;
+			string output = Run("send " + shop + " " + method, "wait 0.5");
+			UnityEngine.Purchasing.UnityPurchasing.AnswerPaid = false;
+			return output + Run("key escape", "wait 0.5");
+		}
+
 		public string Data(string key) { return DataManager.Shard.Load_Data(key); }
 
 		public void Save(string key, string value) { DataManager.Shard.Save_Data(key, value); }

@@ -64,19 +64,18 @@ namespace Tests
 			Assert.Equal("The purchase failed. Please try again.", Game.Text("BuyFailed_Text"));
 			Assert.Null(game.Data("HintCount"));
 
-			UnityPurchasing.AnswerPaid = true;
-			string output = game.Run("key escape", "wait 0.5", "send Popup_Shop_Object Shop_Buy_Hint_2", "wait 0.5");
+			string output = game.Run("key escape", "wait 0.5") + game.Buy("Popup_Shop_Object", "Shop_Buy_Hint_2");
 			Assert.Equal("3", game.Data("HintCount"));
 			Assert.Equal("3", Game.Text("Hint_Count"));
-			Assert.True(Active("Item_eInapp_Hint_2"));
+			Assert.True(Game.Find("Item_eInapp_Hint_2").activeSelf);
 			Assert.Contains("[Analytics] Transaction Hint_2 1.99 USD", output);
 
-			game.Run("key escape", "wait 0.5", "send Popup_Shop_Object Show_MagneticShop", "send Popup_Shop_Object Shop_Buy_Magnetic_infinity", "wait 0.5");
+			game.Run("send Button_Shop Show_Popup", "send Popup_Shop_Object Show_MagneticShop");
+			game.Buy("Popup_Shop_Object", "Shop_Buy_Magnetic_infinity");
 			Assert.Equal("infinite", game.Data("MagneticCount"));
 			Assert.True(Common.Shared.m_isNoAds);
-			Assert.True(Active("Shop_Magnetic_Infinite"));
+			Assert.True(Game.Find("Shop_Magnetic_Infinite").activeSelf);
 			Assert.False(Active("MagnetCount"));
-			UnityPurchasing.AnswerPaid = false;
 		}
 
 		[Fact]
@@ -87,9 +86,8 @@ namespace Tests
 			Assert.True(Active("Popup_BuyFailed"));
 			Assert.Null(game.Data("NoAds"));
 
-			UnityPurchasing.AnswerPaid = true;
-			game.Run("key escape", "wait 0.5", "send Popup_NoAdsShop_Object Shop_Buy_NoAds", "wait 0.5");
-			UnityPurchasing.AnswerPaid = false;
+			game.Run("key escape", "wait 0.5");
+			game.Buy("Popup_NoAdsShop_Object", "Shop_Buy_NoAds");
 			Assert.Equal("true", game.Data("NoAds"));
 			Assert.True(Common.Shared.m_isNoAds);
 			Assert.False(Active("Button_NoAds"));
@@ -128,10 +126,12 @@ namespace Tests
 			Assert.Equal("1", game.Data("ItemBox_Count"));
 			Assert.Equal(1, int.Parse(game.Data("HintCount") ?? "0") + int.Parse(game.Data("MagneticCount") ?? "0"));
 
-			Common.Shared.m_isNoAds = true;
-			game.Run("send Button_ItemBox Get_Item", "wait 1.1");
+			int hints = int.Parse(game.Data("HintCount") ?? "0");
+			game.Run("key escape", "wait 0.5", "send Button_Shop Show_Popup");
+			game.Buy("Popup_Shop_Object", "Shop_Buy_Magnetic_infinity");
+			game.Run("key escape", "wait 0.5", "send Button_ItemBox Get_Item", "wait 1.1");
 			Assert.Equal("0", game.Data("ItemBox_Count"));
-			Assert.Equal(2, int.Parse(game.Data("HintCount") ?? "0") + int.Parse(game.Data("MagneticCount") ?? "0"));
+			Assert.Equal(hints + 1, int.Parse(game.Data("HintCount")));
 			Assert.Matches("^1[12]:[0-5][0-9]:[0-5][0-9]$", Game.Text("ItemBox_Time"));
 			Assert.False(Active("ItemBox_CountObject"));
 		}
@@ -145,10 +145,11 @@ namespace Tests
 			Assert.Contains("[AdMob] Interstitial shown", game.Mission(1, 4));
 			Assert.Equal("0", game.Data("Interstitial_Count"));
 
-			game.Save("NoAds", "true");
 			game.Runner.Boot();
+			game.Run("wait 2.5", "send Popup_NoAdsShop_Object Show_Popup");
+			game.Buy("Popup_NoAdsShop_Object", "Shop_Buy_NoAds");
 			game.Save("Interstitial_Count", "9");
-			Assert.DoesNotContain("Interstitial shown", game.Run("wait 2.5") + game.Mission(1, 4));
+			Assert.DoesNotContain("Interstitial shown", game.Mission(1, 4));
 			Assert.Equal("9", game.Data("Interstitial_Count"));
 		}
 

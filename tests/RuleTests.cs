@@ -77,20 +77,22 @@ namespace Tests
 		public void Infinite_Hints_Hide_The_Count_And_Are_Never_Used_Up()
 		{
 			Game game = new Game();
-			game.Save("HintCount", "infinite");
 			game.Save("Stage1_5", "1");
 			game.Mission(1, 7);
+			game.Run("send Button_Shop Show_Popup");
+			game.Buy("Popup_Shop_Object", "Shop_Buy_Hint_infinity");
+			game.Run("key escape", "wait 0.5");
 			Assert.False(Active("HintCount"));
 			game.Run("send Button_Hint Show_Hint");
 			Assert.NotNull(Game.Find("Hint(Clone)"));
 			Assert.Equal("infinite", game.Data("HintCount"));
 
-			Common.Shared.m_isNoAds = true;
 			game.Run("send Button_ItemBox Get_Item");
 			Assert.Equal("1", game.Data("MagneticCount"));
 			Assert.Equal("infinite", game.Data("HintCount"));
 
-			game.Save("MagneticCount", "infinite");
+			game.Run("key escape", "wait 0.5", "send Button_Shop Show_Popup", "send Popup_Shop_Object Show_MagneticShop");
+			game.Buy("Popup_Shop_Object", "Shop_Buy_Magnetic_infinity");
 			game.Mission(1, 7);
 			Assert.False(Active("Button_ItemBox"));
 			Assert.False(Active("MagnetCount"));
