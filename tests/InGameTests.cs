@@ -141,7 +141,14 @@ namespace Tests
 			Game game = new Game();
 			game.Mission(1, 4);
 			Transform marble = GameObject.FindWithTag("Player").transform;
-			game.Run("send InGame_Manager Play", "wait 0.5", "send InGame_Manager Play");
+			game.Run("send Block_L OnClick");
+			Rigidbody2D block = Game.Find("Block_L_90(Clone)").transform.GetChild(0).GetComponent<Rigidbody2D>();
+			game.Run("send InGame_Manager Play", "wait 0.5");
+			Assert.Equal(RigidbodyType2D.Dynamic, block.bodyType);
+			Assert.Equal(new Vector3(0f, 0f, 0f), block.transform.parent.position);
+			game.Run("send InGame_Manager Play");
+			Assert.Equal(RigidbodyType2D.Kinematic, block.bodyType);
+			Assert.False(block.simulated);
 			Assert.Equal(1, Common.Shared.m_RetryCount);
 			Assert.False(Common.Shared.m_isPlay);
 			Assert.Equal(new Vector3(-3f, 1.8f, 0f), marble.position);

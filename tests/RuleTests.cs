@@ -22,7 +22,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Best_Stars_And_Best_Score_Are_Kept()
+		public void Best_Stars_And_Best_Score_Are_Kept_And_The_Board_Gets_Their_Sum()
 		{
 			Game game = new Game();
 			game.Save("Stage4_2", "3");
@@ -160,17 +160,6 @@ namespace Tests
 			Assert.False(Active("Panel_Pause"));
 			game.Run("send Button_Hint Show_Hint", "key escape");
 			Assert.True(Active("Panel_Pause"));
-		}
-
-		[Fact]
-		public void Leaderboard_Score_Is_The_Sum_Of_Best_Scores()
-		{
-			Game game = new Game();
-			game.Save("Stage1_1_Score", "100");
-			game.Save("Stage5_24_Score", "23");
-			game.Mission(3, 2);
-			string output = game.Run("send InGame_Manager Play", "wait 5");
-			Assert.Contains("[Social] ReportScore " + (123 + int.Parse(Game.Text("Result_Score"))) + " ", output);
 		}
 	}
 }
