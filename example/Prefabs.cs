@@ -66,7 +66,7 @@ namespace Example
 				GameObject image = block.m_Object.gameObject;
 				image.AddComponent<HingeJoint2D>().enabled = false;
 				image.AddComponent<Object_L>();
-				Trigger(image, image.AddComponent<BoxCollider2D>());
+				Trigger(image, Shape<BoxCollider2D>(image, 0.3f, true));
 				return block.gameObject;
 			}) });
 			list.Add(new st_BlockObject { m_Type = eBlockType.eSpring, m_Object = Engine.MakeAsset(() =>
@@ -76,7 +76,7 @@ namespace Example
 				image.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.1f);
 				image.AddComponent<SliderJoint2D>().enabled = false;
 				image.AddComponent<Object_Spring>();
-				Trigger(image, image.AddComponent<CircleCollider2D>());
+				Trigger(image, Shape<CircleCollider2D>(image, 0.15f, true));
 				return block.gameObject;
 			}) });
 			list.Add(new st_BlockObject { m_Type = eBlockType.eCircle_In, m_Object = Engine.MakeAsset(() =>
@@ -87,7 +87,7 @@ namespace Example
 				cross.m_Image = image.transform;
 				cross.m_Shadow = block.m_ShadowRendererList[0].transform;
 				cross.m_HingeJoint2D = image.AddComponent<HingeJoint2D>();
-				Trigger(image, image.AddComponent<CircleCollider2D>());
+				Trigger(image, Shape<CircleCollider2D>(image, 0.15f, true));
 				return block.gameObject;
 			}) });
 			return list;
@@ -126,13 +126,9 @@ namespace Example
 			return block;
 		}
 
+		/// <summary>The image's overlap check runs through this trigger.</summary>
 		static void Trigger(GameObject image, Collider2D collider)
 		{
-			collider.isTrigger = true;
-			BoxCollider2D box = collider as BoxCollider2D;
-			if (box != null) box.size = new Vector2(0.3f, 0.3f);
-			CircleCollider2D circle = collider as CircleCollider2D;
-			if (circle != null) circle.radius = 0.15f;
 			image.GetComponent<Block_Object_Image>().m_TriggerList.Add(collider);
 		}
 

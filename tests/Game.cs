@@ -54,6 +54,9 @@ namespace Tests
 			return null;
 		}
 
+		/// <summary>Whether an active object of that name is in the scene.</summary>
+		public static bool Active(string name) { return GameObject.Find(name) != null; }
+
 		public static T Get<T>(string name) { return Find(name).GetComponent<T>(); }
 
 		public static string Text(string name) { return Get<UILabel>(name).text; }

@@ -8,8 +8,6 @@ namespace Tests
 	/// <summary>Hints, magnets, the shops, restore, the item box, ads, ranking and review.</summary>
 	public class ItemTests
 	{
-		static bool Active(string name) { return GameObject.Find(name) != null; }
-
 		[Fact]
 		public void Hint_Uses_One_Shows_The_Hint_And_At_Zero_Opens_The_Shop()
 		{
@@ -25,8 +23,8 @@ namespace Tests
 			game.Mission(1, 4);
 			game.Run("send Button_Hint Show_Hint");
 			Assert.Null(Game.Find("Hint(Clone)"));
-			Assert.True(Active("Popup_Shop"));
-			Assert.True(Active("Shop_Hint"));
+			Assert.True(Game.Active("Popup_Shop"));
+			Assert.True(Game.Active("Shop_Hint"));
 		}
 
 		[Fact]
@@ -47,8 +45,8 @@ namespace Tests
 			game.Mission(1, 4);
 			game.Run("send Button_Magnet Show_Magnetic");
 			Assert.False(Common.Shared.m_isUseMagnetic);
-			Assert.True(Active("Popup_Shop"));
-			Assert.True(Active("Shop_Magnetic"));
+			Assert.True(Game.Active("Popup_Shop"));
+			Assert.True(Game.Active("Shop_Magnetic"));
 		}
 
 		[Fact]
@@ -57,10 +55,10 @@ namespace Tests
 			Game game = new Game();
 			game.Mission(1, 4);
 			game.Run("send Button_Shop Show_Popup", "send Popup_Shop_Object Shop_Buy_Hint_2");
-			Assert.True(Active("Popup_InAppBuyLoding"));
+			Assert.True(Game.Active("Popup_InAppBuyLoding"));
 			game.Run("wait 0.5");
-			Assert.False(Active("Popup_InAppBuyLoding"));
-			Assert.True(Active("Popup_BuyFailed"));
+			Assert.False(Game.Active("Popup_InAppBuyLoding"));
+			Assert.True(Game.Active("Popup_BuyFailed"));
 			Assert.Equal("The purchase failed. Please try again.", Game.Text("BuyFailed_Text"));
 			Assert.Null(game.Data("HintCount"));
 
@@ -75,7 +73,7 @@ namespace Tests
 			Assert.Equal("infinite", game.Data("MagneticCount"));
 			Assert.True(Common.Shared.m_isNoAds);
 			Assert.True(Game.Find("Shop_Magnetic_Infinite").activeSelf);
-			Assert.False(Active("MagnetCount"));
+			Assert.False(Game.Active("MagnetCount"));
 		}
 
 		[Fact]
@@ -83,15 +81,15 @@ namespace Tests
 		{
 			Game game = new Game();
 			game.Run("send Popup_NoAdsShop_Object Show_Popup", "send Popup_NoAdsShop_Object Shop_Buy_NoAds", "wait 0.5");
-			Assert.True(Active("Popup_BuyFailed"));
+			Assert.True(Game.Active("Popup_BuyFailed"));
 			Assert.Null(game.Data("NoAds"));
 
 			game.Run("key escape", "wait 0.5");
 			game.Buy("Popup_NoAdsShop_Object", "Shop_Buy_NoAds");
 			Assert.Equal("true", game.Data("NoAds"));
 			Assert.True(Common.Shared.m_isNoAds);
-			Assert.False(Active("Button_NoAds"));
-			Assert.False(Active("Popup_InAppBuyLoding"));
+			Assert.False(Game.Active("Button_NoAds"));
+			Assert.False(Game.Active("Popup_InAppBuyLoding"));
 		}
 
 		[Fact]
@@ -99,12 +97,12 @@ namespace Tests
 		{
 			Game game = new Game();
 			game.Run("send Button_Option Show_Option_Popup");
-			Assert.False(Active("Restore"));
+			Assert.False(Game.Active("Restore"));
 
 			Application.platform = RuntimePlatform.IPhonePlayer;
 			string output = game.Run("send Button_Restore Set_Restore", "wait 0.1");
 			Application.platform = RuntimePlatform.Android;
-			Assert.True(Active("Popup_InAppBuyLoding"));
+			Assert.True(Game.Active("Popup_InAppBuyLoding"));
 			Assert.Equal("Restoring purchases...", Game.Text("Loding_Text"));
 			Assert.Contains("RestorePurchases continuing: True", output);
 		}
@@ -114,14 +112,14 @@ namespace Tests
 		{
 			Game game = new Game();
 			game.Mission(1, 7);
-			Assert.False(Active("Button_ItemBox"));
+			Assert.False(Game.Active("Button_ItemBox"));
 
 			game.Save("Stage1_5", "1");
 			game.Mission(1, 7);
 			Assert.Equal("2", Game.Text("ItemBox_Count"));
 			string output = game.Run("send Button_ItemBox Get_Item", "wait 0.1");
 			Assert.Contains("[UnityAds] Video finished rewardedVideo", output);
-			Assert.True(Active("Popup_BuyInapp"));
+			Assert.True(Game.Active("Popup_BuyInapp"));
 			Assert.Equal("You got items!", Game.Text("BuyInapp_Title"));
 			Assert.Equal("1", game.Data("ItemBox_Count"));
 			Assert.Equal(1, int.Parse(game.Data("HintCount") ?? "0") + int.Parse(game.Data("MagneticCount") ?? "0"));
@@ -133,7 +131,7 @@ namespace Tests
 			Assert.Equal("0", game.Data("ItemBox_Count"));
 			Assert.Equal(hints + 1, int.Parse(game.Data("HintCount")));
 			Assert.Matches("^1[12]:[0-5][0-9]:[0-5][0-9]$", Game.Text("ItemBox_Time"));
-			Assert.False(Active("ItemBox_CountObject"));
+			Assert.False(Game.Active("ItemBox_CountObject"));
 		}
 
 		[Fact]
@@ -167,15 +165,15 @@ namespace Tests
 			Game game = new Game();
 			game.Mission(1, 10);
 			string output = game.Run("send InGame_Manager Play", "wait 4");
-			Assert.True(Active("Popup_Review"));
+			Assert.True(Game.Active("Popup_Review"));
 			output = game.Run("send Button_Review Set_Review", "wait 0.5");
 			Assert.Contains("[Application] OpenURL https://play.google.com/store/apps/details", output);
-			Assert.False(Active("Popup_Review"));
+			Assert.False(Game.Active("Popup_Review"));
 			Assert.Equal("true", game.Data("Reivew_2_10"));
 
 			game.Mission(2, 10);
 			game.Run("send InGame_Manager Play", "wait 4");
-			Assert.False(Active("Popup_Review"));
+			Assert.False(Game.Active("Popup_Review"));
 		}
 	}
 }

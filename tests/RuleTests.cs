@@ -7,8 +7,6 @@ namespace Tests
 	/// <summary>The rules the jobs rest on.</summary>
 	public class RuleTests
 	{
-		static bool Active(string name) { return GameObject.Find(name) != null; }
-
 		[Fact]
 		public void Star_Total_Stops_At_The_First_Unsaved_Mission_And_Keeps_The_Next_Stage_Locked()
 		{
@@ -18,7 +16,7 @@ namespace Tests
 			game.Run("send MainMenu_Manager Play", "wait 1");
 			Assert.Equal("X 57", Game.Text("Stage_1_Count"));
 			game.Run("send Stage_2 Play", "wait 0.5");
-			Assert.True(Active("Popup_StageUnlock"));
+			Assert.True(Game.Active("Popup_StageUnlock"));
 		}
 
 		[Fact]
@@ -82,7 +80,7 @@ namespace Tests
 			game.Run("send Button_Shop Show_Popup");
 			game.Buy("Popup_Shop_Object", "Shop_Buy_Hint_infinity");
 			game.Run("key escape", "wait 0.5");
-			Assert.False(Active("HintCount"));
+			Assert.False(Game.Active("HintCount"));
 			game.Run("send Button_Hint Show_Hint");
 			Assert.NotNull(Game.Find("Hint(Clone)"));
 			Assert.Equal("infinite", game.Data("HintCount"));
@@ -94,8 +92,8 @@ namespace Tests
 			game.Run("key escape", "wait 0.5", "send Button_Shop Show_Popup", "send Popup_Shop_Object Show_MagneticShop");
 			game.Buy("Popup_Shop_Object", "Shop_Buy_Magnetic_infinity");
 			game.Mission(1, 7);
-			Assert.False(Active("Button_ItemBox"));
-			Assert.False(Active("MagnetCount"));
+			Assert.False(Game.Active("Button_ItemBox"));
+			Assert.False(Game.Active("MagnetCount"));
 		}
 
 		[Fact]
@@ -106,15 +104,15 @@ namespace Tests
 			game.Save("ItemBox_Count", "0");
 			game.Save("ItemBox_Time", System.DateTime.Now.AddHours(12).Ticks.ToString());
 			game.Mission(1, 7);
-			Assert.False(Active("ItemBox_CountObject"));
+			Assert.False(Game.Active("ItemBox_CountObject"));
 			game.Run("send Button_ItemBox Get_Item", "wait 0.5");
-			Assert.False(Active("Popup_BuyInapp"));
+			Assert.False(Game.Active("Popup_BuyInapp"));
 
 			game.Save("ItemBox_Time", System.DateTime.Now.AddSeconds(-1).Ticks.ToString());
 			game.Run("wait 1.1");
 			Assert.Equal("2", game.Data("ItemBox_Count"));
 			Assert.Equal("0", game.Data("ItemBox_Time"));
-			Assert.True(Active("ItemBox_CountObject"));
+			Assert.True(Game.Active("ItemBox_CountObject"));
 		}
 
 		[Fact]
@@ -138,13 +136,13 @@ namespace Tests
 			game.Run("key escape", "key escape");
 			Assert.Equal(1, AndroidButton_Manager.GetInstance().Get_StateCount());
 			game.Run("wait 0.5");
-			Assert.False(Active("Popup_BuyFailed"));
-			Assert.True(Active("Popup_Shop"));
+			Assert.False(Game.Active("Popup_BuyFailed"));
+			Assert.True(Game.Active("Popup_Shop"));
 			game.Run("key escape", "wait 0.5");
-			Assert.False(Active("Popup_Shop"));
-			Assert.False(Active("Panel_Pause"));
+			Assert.False(Game.Active("Popup_Shop"));
+			Assert.False(Game.Active("Panel_Pause"));
 			game.Run("key escape");
-			Assert.True(Active("Panel_Pause"));
+			Assert.True(Game.Active("Panel_Pause"));
 		}
 
 		[Fact]
@@ -153,13 +151,13 @@ namespace Tests
 			Game game = new Game();
 			game.Mission(1, 1);
 			game.Run("send Popup_NewObject_Object Hide_Popup", "wait 0.5", "key escape");
-			Assert.False(Active("Panel_Pause"));
+			Assert.False(Game.Active("Panel_Pause"));
 
 			game.Mission(1, 2);
 			game.Run("key escape");
-			Assert.False(Active("Panel_Pause"));
+			Assert.False(Game.Active("Panel_Pause"));
 			game.Run("send Button_Hint Show_Hint", "key escape");
-			Assert.True(Active("Panel_Pause"));
+			Assert.True(Game.Active("Panel_Pause"));
 		}
 	}
 }
