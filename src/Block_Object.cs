@@ -4,7 +4,7 @@ using COMMON;
 
 /// <summary>
 /// A placeable block made of a movable transform, its sprites and shadows, a placement grid, and
-/// rigidbodies that simulate only during play.
+/// rigidbodies that are dynamic only during play.
 /// </summary>
 public class Block_Object : MonoBehaviour
 {
@@ -62,7 +62,7 @@ public class Block_Object : MonoBehaviour
             for (int i = 0; i < m_Rigidbody2DList.Count; i++)
             {
                 m_Rigidbody2DList[i].bodyType = RigidbodyType2D.Kinematic;
-                m_Rigidbody2DList[i].simulated = false;
+                m_Rigidbody2DList[i].simulated = true;
 
             }
 
@@ -173,8 +173,8 @@ public class Block_Object : MonoBehaviour
     }
 
     /// <summary>
-    /// Sprites become fully opaque, except on circles, which keep their own alpha. Shadows reset to
-    /// black at 0.4 alpha.
+    /// Sprites become fully opaque when selected and half transparent when not, except on circles,
+    /// which keep their own alpha. Shadows reset to black at 0.4 alpha.
     /// </summary>
     public void Select_Opacity(bool _isSelect)
     {
@@ -185,7 +185,7 @@ public class Block_Object : MonoBehaviour
             if (m_eBlockType != eBlockType.eCircle_In &&
                 m_eBlockType != eBlockType.eCircle_Out)
             {
-                m_RendererList[i].color = new Color(color.r, color.g, color.b, 1f);
+                m_RendererList[i].color = new Color(color.r, color.g, color.b, _isSelect ? 1f : 0.5f);
             }
         }
 

@@ -61,8 +61,8 @@ public class Object_Star : MonoBehaviour {
 
 	public void Reset()
 	{
-        // MagneticLoop is not stopped here, so a pull started before may go on after the reset.
         StopCoroutine("GravityLoop");
+        StopCoroutine("MagneticLoop");
 
 		transform.localEulerAngles = new Vector3( 0, 0, 0 );
 		m_GravityAngle = 0;

@@ -37,8 +37,8 @@ public class UI_Block_Object : UI_Button_Base {
 		InGame_Manager.Shared.Set_Select(m_Index);
 
 		// Tutorial steps 1 and 3 of stage 1 mission 1 ask for a touch on a palette entry; this
-		// click is what moves them on.
-		if(Common.Shared.m_StageIndex == 1 && Common.Shared.m_MissionIndex == 1)
+		// click moves them on when it can place or select a block, as Set_Select allows.
+		if(Common.Shared.m_StageIndex == 1 && Common.Shared.m_MissionIndex == 1 && Common.Shared.m_isStart && !Common.Shared.m_isPlay)
 		{
 			if(Tuto_Controller.Shared.m_Tuto_Step == 1 || Tuto_Controller.Shared.m_Tuto_Step == 3)
 			{

@@ -32,8 +32,9 @@ public class UI_Button_Restore : UI_Button_Base
 			m_Label.effectDistance = new Vector2 (-2, 2);
 		}
 		
-		// The parent starts deactivated, so the button stays hidden until something activates it.
-		transform.parent.gameObject.SetActive (false);
+		// Hidden on Android, where purchases are restored by the store itself.
+		if (Application.platform == RuntimePlatform.Android)
+			transform.parent.gameObject.SetActive (false);
 	}
 
 	public void Hide_BuyLoding()

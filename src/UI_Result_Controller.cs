@@ -237,14 +237,15 @@ public class UI_Result_Controller : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Shows one candy icon every 0.5 s. The first icon always plays, even when the count is 0, and
-	/// the lists need at least three entries.
+	/// Shows one candy icon every 0.5 s for each candy taken; the lists need at least three entries.
 	/// </summary>
 	IEnumerator ShowCandy(){
 		yield return new WaitForSeconds(0.5f);
-		SoundManager.GetInstance().Play_SE(COMMON.eSE.eSE_Result_GetCandy_1);
-		m_CandyIcon_AnimatorList[0].SetTrigger("_isOn");
-		m_CandyIcon_ParticleList[0].SetActive(true);
+		if(m_Count > 0){
+			SoundManager.GetInstance().Play_SE(COMMON.eSE.eSE_Result_GetCandy_1);
+			m_CandyIcon_AnimatorList[0].SetTrigger("_isOn");
+			m_CandyIcon_ParticleList[0].SetActive(true);
+		}
 		if(m_Count > 1){
 			yield return new WaitForSeconds(0.5f);
 			SoundManager.GetInstance().Play_SE(COMMON.eSE.eSE_Result_GetCandy_2);

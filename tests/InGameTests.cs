@@ -50,6 +50,7 @@ namespace Tests
 
 			game.Run("down 0 0", "drag 1.5 0", "up", "send Block_Spring OnClick");
 			Assert.Equal(1, Select_Interface.Shared.Get_CurIndex());
+			Assert.Equal(0.5f, block.m_RendererList[0].color.a);
 			game.Run("send Select_UI Set_Right_Arrow", "wait 0.5");
 			Assert.Equal(0, Select_Interface.Shared.Get_CurIndex());
 			Assert.Equal(-5f, block.transform.position.z);
@@ -133,6 +134,11 @@ namespace Tests
 			Assert.Equal("Best Score!", Game.Text("Result_BonusText"));
 			Assert.Contains("[Social] ReportScore 4544", output);
 			Assert.True(GameObject.Find("Result_Buttons") != null);
+
+			game.Mission(1, 5);
+			game.Run("send UI_Result_Controller Set_Candy 0", "wait 2");
+			Assert.False(Game.Active("Result_Candy_Particle_1"));
+			Assert.Equal("0", game.Data("Stage1_5"));
 		}
 
 		[Fact]
@@ -148,7 +154,6 @@ namespace Tests
 			Assert.Equal(new Vector3(0f, 0f, 0f), block.transform.parent.position);
 			game.Run("send InGame_Manager Play");
 			Assert.Equal(RigidbodyType2D.Kinematic, block.bodyType);
-			Assert.False(block.simulated);
 			Assert.Equal(1, Common.Shared.m_RetryCount);
 			Assert.False(Common.Shared.m_isPlay);
 			Assert.Equal(new Vector3(-3f, 1.8f, 0f), marble.position);
@@ -157,8 +162,9 @@ namespace Tests
 			Assert.Equal(0, UI_InGame_CandyList.Shared.Get_ResultCandy());
 			Assert.True(GameObject.Find("PlayIcon") != null);
 			Assert.Equal(new Vector3(3.5f, 1.4f, 0f), Game.Find("Static_Marble").transform.position);
-
-			game.Run("send InGame_Manager Play", "wait 4");
+			game.Run("down 0 0", "drag -3 -1.3", "up", "wait 0.2");
+			Assert.Equal(0.2f, Game.Get<UI2DSprite>("Play").color.a);
+			game.Run("down -3 -1.3", "drag 0 0", "up", "wait 0.2", "send InGame_Manager Play", "wait 4");
 			Assert.Equal("4390", Game.Text("Result_Score"));
 		}
 

@@ -40,6 +40,9 @@ namespace Tests
 			Assert.Equal("Magnetic(Clone)", marble.GetChild(0).name);
 			game.Run("send InGame_Manager Play", "wait 0.1");
 			Assert.True(Game.Find("Candy_2").transform.position.y > 0.7f);
+			game.Run("send InGame_Manager Play", "wait 0.5");
+			Assert.True(Game.Active("Candy_2"));
+			Assert.Equal(0.6f, Game.Find("Candy_2").transform.position.y, 2);
 
 			game.Save("MagneticCount", "0");
 			game.Mission(1, 4);
@@ -100,11 +103,18 @@ namespace Tests
 			Assert.False(Game.Active("Restore"));
 
 			Application.platform = RuntimePlatform.IPhonePlayer;
-			string output = game.Run("send Button_Restore Set_Restore", "wait 0.1");
+			game.Run("send UI_SceneChange Set_SceneChange eTitle", "wait 1", "send Button_Option Show_Option_Popup");
+			Assert.True(Game.Active("Restore"));
+			for (int i = 0; i < 2; i++)
+			{
+				Assert.Contains("RestorePurchases continuing: True", game.Run("send Button_Restore Set_Restore"));
+				Assert.Equal("Restoring purchases...", Game.Text("Loding_Text"));
+				game.Run("wait 0.5");
+				Assert.False(Game.Active("Popup_InAppBuyLoding"));
+				Assert.Equal("Your purchases have been restored.", Game.Text("BuyFailed_Text"));
+				game.Run("key escape", "wait 0.5");
+			}
 			Application.platform = RuntimePlatform.Android;
-			Assert.True(Game.Active("Popup_InAppBuyLoding"));
-			Assert.Equal("Restoring purchases...", Game.Text("Loding_Text"));
-			Assert.Contains("RestorePurchases continuing: True", output);
 		}
 
 		[Fact]

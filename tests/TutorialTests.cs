@@ -14,6 +14,9 @@ namespace Tests
 		{
 			Game game = new Game();
 			game.Enter(1, 1);
+			game.Run("wait 1", "send Block_L OnClick");
+			Assert.Equal(1, Step);
+			Assert.Null(GameObject.Find("Block_L_90(Clone)"));
 			Assert.False(GameObject.Find("Button_Hint") != null);
 			Assert.False(GameObject.Find("Button_Magnet") != null);
 			game.Run("wait 5", "send Popup_NewObject_Object Hide_Popup", "wait 0.5");
