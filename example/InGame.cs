@@ -17,6 +17,8 @@ namespace Example
 			camera.orthographicSize = 2.4f;
 			SpriteRenderer bgLine = Go("BG_Line").AddComponent<SpriteRenderer>();
 			GameObject ui = Go("UI Root");
+			Camera uiCamera = Go("UI Camera", ui).AddComponent<Camera>();
+			uiCamera.orthographicSize = camera.orthographicSize;
 
 			GameObject listRoot = Go("UI_ObjectList", ui);
 			GameObject useRoot = Go("Use_BlockList");
@@ -33,8 +35,8 @@ namespace Example
 			selectInterface.m_Close = Go("Select_Close", select).transform;
 
 			GameObject moveUI = Go("CameraMove_UI", ui, false);
-			GameObject left = Go("Button_CameraLeft", moveUI, -10000f, 0f);
-			GameObject right = Go("Button_CameraRight", moveUI, 10000f, 0f);
+			GameObject left = Go("Button_CameraLeft", moveUI, -4f, 0f);
+			GameObject right = Go("Button_CameraRight", moveUI, 4f, 0f);
 			selectInterface.m_ScreenArrowLeft = left.transform;
 			selectInterface.m_ScreenArrowRight = right.transform;
 			GameObject cameraPlayer = Go("CameraPlayer", ui, false);
@@ -42,6 +44,7 @@ namespace Example
 
 			TouchController touch = Go("TouchController").AddComponent<TouchController>();
 			touch.m_MainCamera = camera.transform;
+			touch.m_UICamera = uiCamera;
 			touch.m_SelectUI = select.transform;
 			touch.m_CameraMoveUI = moveUI;
 			touch.m_CameraMoveLeft = left;
@@ -97,6 +100,7 @@ namespace Example
 
 			InGame_Manager manager = Go("InGame_Manager").AddComponent<InGame_Manager>();
 			manager.m_MainCamera = camera;
+			manager.m_UICamera = uiCamera;
 			manager.m_BG_Line = bgLine;
 			manager.m_UI_ObjectListRoot = listRoot.transform;
 			manager.m_ObjectPrefabList = BlockPrefabs();

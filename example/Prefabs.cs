@@ -6,9 +6,9 @@ namespace Example
 {
 	/// <summary>
 	/// The prefabs: every stage and mission shares one generic level and palette. The marble falls through
-	/// three candies into the goal; in stage 4 its path runs through the teleport pair and in stage 5
-	/// through the gravity switch. The other pieces stand to the right, where a second marble falls over
-	/// the piano, the switch and the spring.
+	/// three candies into the goal; in stage 4 its path runs through the teleport pair, and in stage 5 (the
+	/// level upside down) it rises through them once the gravity switch has flipped gravity. The other
+	/// pieces stand to the right, where a second marble falls over the piano, the switch and the spring.
 	/// </summary>
 	public static partial class Scenes
 	{
@@ -42,7 +42,7 @@ namespace Example
 		{
 			GameObject root = Go("ObjectList");
 			PaletteEntry(root, "Block_L", eBlockType.eL_90, 90f, new Vector2(3f, 2f));
-			PaletteEntry(root, "Block_Spring", eBlockType.eSpring, 0f, new Vector2(3f, 1f));
+			PaletteEntry(root, "Block_Spring", eBlockType.eSpring, 30f, new Vector2(3f, 1f));
 			PaletteEntry(root, "Block_Circle", eBlockType.eCircle_In, 0f, new Vector2(4f, 4f));
 			return root;
 		}
@@ -73,6 +73,8 @@ namespace Example
 			{
 				Block_Object block = Block("Block_Spring", eBlockType.eSpring, "Untagged");
 				GameObject image = block.m_Object.gameObject;
+				block.m_Object = Go("Spring_Base", block.gameObject).transform;
+				image.transform.SetParent(block.m_Object, false);
 				image.AddComponent<BoxCollider2D>().size = new Vector2(0.3f, 0.1f);
 				image.AddComponent<SliderJoint2D>().enabled = false;
 				image.AddComponent<Object_Spring>();
@@ -162,7 +164,8 @@ namespace Example
 			GameObject root = Go("StageObject");
 			Static_ObjectList_Manager list = root.AddComponent<Static_ObjectList_Manager>();
 
-			GameObject marbleObject = Go("Marble", root, MarbleX, 1.8f, "Player");
+			float up = stage == 5 ? -1f : 1f;
+			GameObject marbleObject = Go("Marble", root, MarbleX, 1.8f * up, "Player");
 			marbleObject.transform.localScale = new Vector3(0.9f, 0.9f, 0.9f);
 			marbleObject.AddComponent<SpriteRenderer>();
 			Body(marbleObject);
@@ -178,23 +181,23 @@ namespace Example
 				GameObject effect = Go("Candy_Effect_" + i, root, false);
 				effect.AddComponent<ParticleSystem>();
 				Go("Candy_Effect_" + i + "_Sub", effect).AddComponent<ParticleSystem>();
-				GameObject candy = Go("Candy_" + i, root, MarbleX, 1.8f - 0.6f * i, "Tag_Star");
+				GameObject candy = Go("Candy_" + i, root, MarbleX, (1.8f - 0.6f * i) * up, "Tag_Star");
 				Shape<CircleCollider2D>(candy, 0.1f, true);
 				Object_Star star = candy.AddComponent<Object_Star>();
 				star.m_Effect = effect;
 				list.m_CandyList.Add(star);
 			}
-			Shape<CircleCollider2D>(Go("Goal", root, MarbleX, -1.3f, "Tag_Goal"), 0.15f, false);
+			Shape<CircleCollider2D>(Go("Goal", root, MarbleX, -1.3f * up, "Tag_Goal"), 0.15f, false);
 			Shape<BoxCollider2D>(Go("Die_Line", root, 0f, -3f, "Tag_Die"), 1f, true).size = new Vector2(40f, 0.2f);
 
-			Static_Object teleportA = Teleport(list, "Teleport_A", stage == 4 ? MarbleX : 5.5f, 1.5f);
-			Static_Object teleportB = Teleport(list, "Teleport_B", stage == 4 ? MarbleX : 5.5f, stage == 4 ? 0.9f : 0.5f);
+			Static_Object teleportA = Teleport(list, "Teleport_A", stage == 4 ? MarbleX : 5.5f, stage == 4 ? 0.9f : 1.5f);
+			Static_Object teleportB = Teleport(list, "Teleport_B", stage == 4 ? MarbleX : 5.5f, stage == 4 ? 0.7f : 0.5f);
 			Static_Object_Teleport padA = teleportA.m_Rigidbody2DList[0].GetComponent<Static_Object_Teleport>();
 			Static_Object_Teleport padB = teleportB.m_Rigidbody2DList[0].GetComponent<Static_Object_Teleport>();
 			padA.m_Target_Teleport = padB.transform;
 			padB.m_Target_Teleport = padA.transform;
 
-			Static_Object gravity = Piece(list, "GravitySwitch", "Tag_GravitySwitch", stage == 5 ? MarbleX : 6.5f, stage == 5 ? 1.4f : 1.5f);
+			Static_Object gravity = Piece(list, "GravitySwitch", "Tag_GravitySwitch", stage == 5 ? MarbleX : 6.5f, stage == 5 ? -2.2f : 1.5f);
 			GameObject gravityButton = Go("Gravity_Button", gravity.gameObject);
 			gravityButton.transform.localPosition = new Vector3(0f, 0.179f, 0.1f);
 			BoxCollider2D gravityBox = Shape<BoxCollider2D>(gravityButton, 0.3f, true);

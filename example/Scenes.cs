@@ -221,6 +221,7 @@ namespace Example
 			unlock.m_Count = Label("Unlock_Count", unlock.gameObject);
 			unlock.m_CountShadow = Label("Unlock_CountShadow", unlock.gameObject);
 			for (int stage = 1; stage <= 6; stage++) StageButton("Stage_" + stage, ui, stage, unlock);
+			Go("Button_Back", ui).AddComponent<UI_Button_Back>();
 		}
 
 		static void MissionSelectScene()
@@ -231,6 +232,7 @@ namespace Example
 			MissionSelect_Manager manager = Go("MissionSelect_Manager", ui).AddComponent<MissionSelect_Manager>();
 			manager.m_MainCamera = camera;
 			manager.m_BG_Line = Sprite2D("BG_Line", ui);
+			StageButton("Stage", ui, 0, null);
 
 			for (int mission = 1; mission <= 24; mission++)
 			{

@@ -74,6 +74,7 @@ namespace UnityEngine
 			{
 				if (comp is Transform) continue;
 				Component clone = (Component)Activator.CreateInstance(comp.GetType(), true);
+				if (comp is Behaviour) ((Behaviour)clone).enabled = ((Behaviour)comp).enabled;
 				copy.Attach(clone);
 				map[comp] = clone;
 			}

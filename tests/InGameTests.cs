@@ -69,7 +69,7 @@ namespace Tests
 			Game game = new Game();
 			game.Mission(1, 4);
 			game.Run("send Block_L OnClick", "send Block_Spring OnClick", "wait 0.2");
-			SpriteRenderer image = Game.Find("Block_Spring(Clone)").transform.GetChild(0).GetComponent<SpriteRenderer>();
+			SpriteRenderer image = Game.Get<Block_Object>("Block_Spring(Clone)").m_RendererList[0];
 			Assert.Equal(new Color(1f, 0f, 0f, 1f), image.color);
 			Assert.Equal(eBlockState.eNotReady, Entry("Block_Spring").GetBlock_State());
 			Assert.Equal(0.2f, Game.Get<UI2DSprite>("Play").color.a);

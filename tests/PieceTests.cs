@@ -35,7 +35,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void Stage_4_Marble_Teleports_Past_A_Candy_And_The_Pads_Reset()
+		public void Stage_4_Marble_Teleports_And_The_Pads_Reset()
 		{
 			Game game = new Game();
 			game.Mission(4, 2);
@@ -43,8 +43,7 @@ namespace Tests
 			Assert.False(GameObject.Find("Teleport_A_Holder") != null);
 			Assert.False(Game.Get<CircleCollider2D>("Teleport_B_Pad").enabled);
 			game.Run("wait 4");
-			Assert.True(GameObject.Find("Candy_1") != null);
-			Assert.Equal("2", game.Data("Stage4_2"));
+			Assert.Equal("3", game.Data("Stage4_2"));
 
 			game.Run("send UI_Result_Controller Game_Continue");
 			Assert.True(GameObject.Find("Teleport_A_Holder") != null);
@@ -65,7 +64,7 @@ namespace Tests
 			Assert.True(Common.Shared.m_isGravityEffect);
 			Assert.True(Game.Find("Candy_1").transform.localEulerAngles.z > 0f);
 
-			game.Run("wait 3");
+			game.Run("send InGame_Manager Play");
 			Assert.Equal(1, Common.Shared.m_RetryCount);
 			Assert.False(Common.Shared.m_isPlay);
 			Assert.Equal(-8f, Physics2D.gravity.y);

@@ -36,9 +36,9 @@ namespace Tests
 
 			game.Mission(4, 3);
 			output = game.Run("send InGame_Manager Play", "wait 5");
-			Assert.Equal("2", game.Data("Stage4_3"));
+			Assert.Equal("3", game.Data("Stage4_3"));
 			string score = Game.Text("Result_Score");
-			Assert.Equal(2000 + 4000 + 3 * 136, int.Parse(score));
+			Assert.Equal(3000 + 4000 + 3 * 136, int.Parse(score));
 			Assert.Equal(score, game.Data("Stage4_3_Score"));
 			Assert.Contains("[Social] ReportScore " + (9999 + int.Parse(score)), output);
 		}
