@@ -135,10 +135,11 @@ namespace Tests
 			Assert.Contains("[Social] ReportScore 4544", output);
 			Assert.True(GameObject.Find("Result_Buttons") != null);
 
+			game.Save("Stage1_5", "1");
 			game.Mission(1, 5);
 			game.Run("send UI_Result_Controller Set_Candy 0", "wait 2");
 			Assert.False(Game.Active("Result_Candy_Particle_1"));
-			Assert.Equal("0", game.Data("Stage1_5"));
+			Assert.Equal("1", game.Data("Stage1_5"));
 		}
 
 		[Fact]
