@@ -55,9 +55,6 @@ namespace UnityEngine
 				Component from = pair.Key as Component;
 				if (from != null && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
 			}
-			copy.transform.m_LocalPosition = source.transform.m_LocalPosition;
-			copy.transform.m_LocalEuler = source.transform.m_LocalEuler;
-			copy.transform.m_LocalScale = source.transform.m_LocalScale;
 			if (parent != null) copy.transform.Attach(parent);
 			Engine.Awaken(copy);
 			return c != null ? map[c] : copy;
@@ -68,6 +65,9 @@ namespace UnityEngine
 			var copy = new GameObject(source.name);
 			copy.tag = source.tag;
 			copy.m_ActiveSelf = source.m_ActiveSelf;
+			copy.transform.m_LocalPosition = source.transform.m_LocalPosition;
+			copy.transform.m_LocalEuler = source.transform.m_LocalEuler;
+			copy.transform.m_LocalScale = source.transform.m_LocalScale;
 			map[source] = copy;
 			map[source.transform] = copy.transform;
 			foreach (Component comp in source.m_Components)
@@ -80,11 +80,7 @@ namespace UnityEngine
 			}
 			foreach (Transform child in source.transform.m_Children)
 			{
-				GameObject childCopy = CloneTree(child.gameObject, map);
-				childCopy.transform.m_LocalPosition = child.m_LocalPosition;
-				childCopy.transform.m_LocalEuler = child.m_LocalEuler;
-				childCopy.transform.m_LocalScale = child.m_LocalScale;
-				childCopy.transform.Attach(copy.transform);
+				CloneTree(child.gameObject, map).transform.Attach(copy.transform);
 			}
 			return copy;
 		}
