@@ -373,7 +373,8 @@ public class Model_Marble : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// true freezes the marble in place; false gives it back to physics.
+	/// true freezes the marble in place; false gives it back to physics, unless a teleport or the
+	/// goal has turned its collider off and moves it by hand.
 	/// </summary>
 	public void GravityStop( bool _isOn )
 	{
@@ -382,7 +383,7 @@ public class Model_Marble : MonoBehaviour {
 			m_Rigidbody2D.bodyType = RigidbodyType2D.Kinematic;
 		    m_Rigidbody2D.simulated = false;
 		}
-		else
+		else if( GetComponent< CircleCollider2D >().enabled )
 		{
 			m_Rigidbody2D.bodyType = RigidbodyType2D.Dynamic;
 		    m_Rigidbody2D.simulated = true;

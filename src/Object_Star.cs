@@ -117,6 +117,8 @@ public class Object_Star : MonoBehaviour {
 			_MainModule_2.startRotationMultiplier = 0;
 		}
 
+		// A turn still under way gives way to the new one, which turns back from the current angle.
+		StopCoroutine("GravityLoop");
 		StartCoroutine("GravityLoop");
 	}
 

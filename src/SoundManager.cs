@@ -231,16 +231,14 @@ public class SoundManager : MonoBehaviour
                     SE_AudioSource.clip = m_SE_AudioClipList[(int)_SE];
                     SE_AudioSource.Play();
 
-                    // The circle sound plays at 1 here and collisions at 0.6, unlike the
-                    // first-choice branch.
                     if (_SE == COMMON.eSE.eSE_Circle)
                     {
                         SE_AudioSource.loop = true;
-                        SE_AudioSource.volume = 1f;
+                        SE_AudioSource.volume = 0.5f;
                     }
                     else if (_SE == COMMON.eSE.eSE_InGame_Collision)
                     {
-                        SE_AudioSource.volume = 0.6f;
+                        SE_AudioSource.volume = 1.0f;
                     }
                     else if (_SE == COMMON.eSE.eSE_Piano_1 || _SE == COMMON.eSE.eSE_Piano_2 || _SE == COMMON.eSE.eSE_Piano_3
                     || _SE == COMMON.eSE.eSE_Piano_4 || _SE == COMMON.eSE.eSE_Piano_5 || _SE == COMMON.eSE.eSE_Piano_6

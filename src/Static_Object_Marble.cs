@@ -8,6 +8,7 @@ using UnityEngine;
 public class Static_Object_Marble : MonoBehaviour
 {
     Vector3 m_InitPos;
+    Vector3 m_InitScale;
 
     float m_Goal_Move_Speed = 0.07f;
     float m_Goal_Scale_Speed = 0.02f;
@@ -33,14 +34,22 @@ public class Static_Object_Marble : MonoBehaviour
     {
         m_Transform = transform;
         m_InitPos = m_Transform.localPosition;
+        m_InitScale = m_Transform.localScale;
 
         m_Rigidbody2D = GetComponent<Rigidbody2D>();
     }
 
+    /// <summary>
+    /// Also ends a teleport under way, so it cannot move the marble or turn physics back on.
+    /// </summary>
     public void Reset()
     {
+        StopCoroutine("TeleportLoop");
+        GetComponent<CircleCollider2D>().enabled = true;
+
         transform.localPosition = m_InitPos;
         transform.localEulerAngles = Vector3.zero;
+        transform.localScale = m_InitScale;
     }
 
     public void Teleport(Vector3 _TargetStartPos, Transform _TargetEndTF)
@@ -129,7 +138,8 @@ public class Static_Object_Marble : MonoBehaviour
     }
 
     /// <summary>
-    /// Freezing makes the body kinematic and unsimulated; unfreezing always returns it to dynamic.
+    /// Freezing makes the body kinematic and unsimulated; unfreezing returns it to dynamic, except
+    /// mid-teleport (collider off), where TeleportLoop turns physics back on at its end.
     /// </summary>
     public void GravityStop(bool _isOn)
     {
@@ -138,7 +148,7 @@ public class Static_Object_Marble : MonoBehaviour
             m_Rigidbody2D.bodyType = RigidbodyType2D.Kinematic;
             m_Rigidbody2D.simulated = false;
         }
-        else
+        else if (GetComponent<CircleCollider2D>().enabled)
         {
             m_Rigidbody2D.bodyType = RigidbodyType2D.Dynamic;
             m_Rigidbody2D.simulated = true;

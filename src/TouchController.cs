@@ -33,6 +33,9 @@ public class TouchController : MonoBehaviour
     private Vector3 m_TouchBeganPos = Vector3.zero; // 터치 시작 위치
     private Vector3 m_Offset = Vector3.zero; // 터치했을 때 오브젝트와 터치 위치의 간격
     bool m_isDrag = false; // 드래그 중인지?
+    // Whether the button was held at the last step: the loop can skip frames, so presses and
+    // releases are found by comparing steps rather than by one-frame events.
+    bool m_isTouch = false;
     //-----------------------------
     private bool m_isCameraMove_Left_On = false;
     private bool m_isCameraMove_Right_On = false;
@@ -430,7 +433,7 @@ public class TouchController : MonoBehaviour
 					m_MainCamera.position = new Vector3( 0f, m_MainCamera.position.y, m_MainCamera.position.z );
 				}
 
-				if( Input.GetMouseButtonDown( 0 ) )
+				if( Input.GetMouseButton( 0 ) && !m_isTouch )
 				{
 					//Touch Btn Check
 					bool _isBtn = false;
@@ -535,7 +538,7 @@ public class TouchController : MonoBehaviour
 						}
 					}
 				}
-				else if (Input.GetMouseButtonUp(0))
+				else if (m_isTouch)
 				{
 					if (m_DragObject_TF != null)
 					{
@@ -588,6 +591,8 @@ public class TouchController : MonoBehaviour
 				//TouchMoveCamera 처리
 				MoveCamera();
 			}
+
+			m_isTouch = Input.GetMouseButton( 0 );
 		}
 	}
     //-------------------------------------
@@ -601,11 +606,11 @@ public class TouchController : MonoBehaviour
         {
             Vector3 _pos = m_MainCamera.position;
 
-            // Each step moves 0.08 units and clamps to 0 or the limit; the flag is cleared at the
+            // Each step moves 0.08 units, clamped to 0 or the limit; the flag is cleared at the
             // edge, so the arrow has to be pressed again.
             if (_pos.x > 0)
             {
-                m_MainCamera.position = new Vector3(_pos.x - m_CameraMoveSpeed, _pos.y, _pos.z);
+                m_MainCamera.position = new Vector3(Mathf.Max(_pos.x - m_CameraMoveSpeed, 0f), _pos.y, _pos.z);
             }
             else
             {
@@ -619,7 +624,7 @@ public class TouchController : MonoBehaviour
 
             if (_pos.x < _CameraLimit_X)
             {
-                m_MainCamera.position = new Vector3(_pos.x + m_CameraMoveSpeed, _pos.y, _pos.z);
+                m_MainCamera.position = new Vector3(Mathf.Min(_pos.x + m_CameraMoveSpeed, _CameraLimit_X), _pos.y, _pos.z);
             }
             else
             {

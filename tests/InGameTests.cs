@@ -83,6 +83,18 @@ namespace Tests
 			Assert.Equal(eBlockState.eReady, Entry("Block_Spring").GetBlock_State());
 			Assert.Equal(1f, Game.Get<UI2DSprite>("Play").color.a);
 			Assert.False(GameObject.Find("NotReadyBox") != null);
+
+			// At 128 frames a second the touch loop runs every other frame; a press and a release
+			// five frames apart both count, whichever frames it skips.
+			Vector3 from = Camera.main.WorldToScreenPoint(new Vector3(1f, 1f, 0f));
+			Vector3 to = Camera.main.WorldToScreenPoint(new Vector3(1.5f, 1f, 0f));
+			for (int i = 0; i < 7; i++)
+			{
+				Engine.SetMouse(i == 0, i < 5, i == 5, i < 2 ? from : to);
+				Engine.Frame(1f / 128f);
+			}
+			game.Run("down -1.5 -1", "drag -1.5 -0.5", "up", "wait 0.2");
+			Assert.Equal(new Vector3(1.5f, 1f, -5f), Game.Find("Block_Spring(Clone)").transform.position);
 		}
 
 		[Fact]

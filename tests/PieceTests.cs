@@ -32,6 +32,14 @@ namespace Tests
 			Assert.Equal(RigidbodyType2D.Kinematic, second.bodyType);
 			Assert.True(Game.Get<CircleCollider2D>("Circle").enabled);
 			Assert.Equal(new Vector3(0.2f, 0f, 0f), Game.Find("Domino_1").transform.localPosition);
+
+			// A retry in the middle of a teleport puts the marble back as it was, and it stays there.
+			second.transform.position = new Vector3(5.5f, 1.8f, 0f);
+			game.Run("send InGame_Manager Play", "wait 0.3", "send InGame_Manager Play", "wait 1.5");
+			Assert.Equal(new Vector3(3.5f, 1.4f, 0f), second.transform.position);
+			Assert.Equal(Vector3.one, second.transform.localScale);
+			Assert.True(Game.Get<CircleCollider2D>("Static_Marble").enabled);
+			Assert.Equal(RigidbodyType2D.Kinematic, second.bodyType);
 		}
 
 		[Fact]
