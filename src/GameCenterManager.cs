@@ -162,10 +162,10 @@ public class GameCenterManager : MonoBehaviour {
         int score = 0;
         for (int i = 1; i <= 24; i++)//미션 1 ~ 24
         {
-            string m_score = m_DataManager.Load_Data("Stage" + stageNum + "_" + i);
-            if (m_score != null)
+            string loadData = m_DataManager.Load_Data("Stage" + stageNum + "_" + i);
+            if (loadData != null)
             {
-                score += int.Parse(m_score);
+                score += int.Parse(loadData);
             }
             else
             {

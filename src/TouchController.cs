@@ -300,15 +300,14 @@ public class TouchController : MonoBehaviour
                         }
                     }
 
-                    Vector3 m_Pos = m_TargetPos;
                     // Maps the world target to screen space, then into the UI camera's space, so
                     // the selector lines up over the object.
-                    Vector2 m_ScreenPosition = Camera.main.WorldToScreenPoint(m_Pos);
+                    Vector2 _screenPosition = Camera.main.WorldToScreenPoint(m_TargetPos);
 
                     if (m_UICamera != null)
                     {
                         m_SelectUI.position = m_UICamera.ScreenToWorldPoint(
-                            new Vector2(m_ScreenPosition.x, m_ScreenPosition.y));
+                            new Vector2(_screenPosition.x, _screenPosition.y));
                     }
 					m_Common.m_isCameraMove = false;
                     break;
@@ -449,7 +448,7 @@ public class TouchController : MonoBehaviour
 
 					if( _isBtn == false )
 					{
-						Vector2 m_TouchStartPoint = Camera.main.ScreenToWorldPoint( Input.mousePosition );
+						Vector2 _touchStartPoint = Camera.main.ScreenToWorldPoint( Input.mousePosition );
 
 						//Check CameraLimit
 						Vector3 _camerPos = Camera.main.transform.position;
@@ -460,15 +459,15 @@ public class TouchController : MonoBehaviour
 						}
 
 						//2 Play_Control_Check
-						if( ( _CameraLimit_X > 0 && ( ( _camerPos.x > 0 && m_TouchStartPoint.x >= _camerPos.x - 3.7f ) || _camerPos.x == 0 ) && ( _camerPos.x < _CameraLimit_X && m_TouchStartPoint.x <= _camerPos.x + 3.7f || _camerPos.x == _CameraLimit_X ) ) 
+						if( ( _CameraLimit_X > 0 && ( ( _camerPos.x > 0 && _touchStartPoint.x >= _camerPos.x - 3.7f ) || _camerPos.x == 0 ) && ( _camerPos.x < _CameraLimit_X && _touchStartPoint.x <= _camerPos.x + 3.7f || _camerPos.x == _CameraLimit_X ) ) 
 							|| _CameraLimit_X == 0 )
 						{
 							// The touch must also fall in the vertical play band from -1.4 to 1.9.
-							if( m_TouchStartPoint.y >= -1.4f && m_TouchStartPoint.y <= 1.9f )
+							if( _touchStartPoint.y >= -1.4f && _touchStartPoint.y <= 1.9f )
 							{
 								// A zero-direction ray tests only the collider under the touch
 								// point.
-								Ray2D _ray = new Ray2D( m_TouchStartPoint, Vector2.zero );
+								Ray2D _ray = new Ray2D( _touchStartPoint, Vector2.zero );
 
 								m_Hit = Physics2D.Raycast( _ray.origin, _ray.direction );
 
@@ -481,11 +480,10 @@ public class TouchController : MonoBehaviour
 										// 터치 시작 위치 초기화
 										m_TouchBeganPos = Input.mousePosition;
 										// 객체와 터치 위치의 간격 초기화
-										Vector3 m_transpos = m_DragObject_TF.position;
 										m_TouchPos = Camera.main.ScreenToWorldPoint( Input.mousePosition );
 										// Keeping this offset stops the block from jumping to
 										// centre itself on the finger while it is dragged.
-										m_Offset = m_TouchPos - m_transpos;
+										m_Offset = m_TouchPos - m_DragObject_TF.position;
 
 
 										m_SelectUI.gameObject.SetActive(true);
@@ -498,13 +496,12 @@ public class TouchController : MonoBehaviour
 											}
 										}
 
-										Vector3 m_ObjectPos = m_DragObject_TF.position;
-										Vector2 m_ScreenPosition = Camera.main.WorldToScreenPoint( m_ObjectPos );
+										Vector2 _screenPosition = Camera.main.WorldToScreenPoint( m_DragObject_TF.position );
 
 										if( m_UICamera != null )
 										{
 											m_SelectUI.position = m_UICamera.ScreenToWorldPoint (
-												new Vector2 (m_ScreenPosition.x, m_ScreenPosition.y));
+												new Vector2 (_screenPosition.x, _screenPosition.y));
 										}
 										// Throws if an object tagged Tag_Object has no
 										// Block_Object component.
@@ -528,13 +525,12 @@ public class TouchController : MonoBehaviour
 						// The block keeps its own z while it is dragged.
 						m_DragObject_TF.position = new Vector3( _mouse.x, _mouse.y, m_DragObject_TF.position.z); 
 
-						Vector3 m_objectPos = m_DragObject_TF.position;
-						Vector2 m_ScreenPosition = Camera.main.WorldToScreenPoint( m_objectPos );
+						Vector2 _screenPosition = Camera.main.WorldToScreenPoint( m_DragObject_TF.position );
 
 						if (m_UICamera != null)
 						{
 							m_SelectUI.position = m_UICamera.ScreenToWorldPoint(
-								new Vector2(m_ScreenPosition.x, m_ScreenPosition.y));
+								new Vector2(_screenPosition.x, _screenPosition.y));
 						}
 					}
 				}
@@ -571,13 +567,12 @@ public class TouchController : MonoBehaviour
 						if (m_isDrag == true && Vector3.Distance(m_TouchBeganPos, Input.mousePosition) > 10f)
 						{
 							// 터치를 뗀 위치에 오브젝트 위치 설정
-							Vector3 m_ObjectPos = m_DragObject_TF.position;
-							Vector2 m_ScreenPosition = Camera.main.WorldToScreenPoint(m_ObjectPos);
+							Vector2 _screenPosition = Camera.main.WorldToScreenPoint(m_DragObject_TF.position);
 
 							if (m_UICamera != null)
 							{
 								m_SelectUI.position = m_UICamera.ScreenToWorldPoint(
-									new Vector2(m_ScreenPosition.x, m_ScreenPosition.y));
+									new Vector2(_screenPosition.x, _screenPosition.y));
 							}
 
 						}
