@@ -54,13 +54,13 @@ public class DataManager : MonoBehaviour
     /// <summary>
     /// 데이터 쓰기 (암호화)
     /// </summary>
-    public void Save_Data(string _key, string _valud)
+    public void Save_Data(string _key, string _value)
     {
         // The key is encrypted the same way on save and load, so an entry is found only through
         // these two methods. Plain entries from Save_KoreanData cannot be read here.
         string key = DataSEED.SEED.Encrypt(_key, _SeedKey);
-        string valud = DataSEED.SEED.Encrypt(_valud, _SeedKey);
-        PlayerPrefs.SetString(key, valud);
+        string value = DataSEED.SEED.Encrypt(_value, _SeedKey);
+        PlayerPrefs.SetString(key, value);
     }
 
     /// <summary>
@@ -87,10 +87,10 @@ public class DataManager : MonoBehaviour
     /// <summary>
     /// 데이터 쓰기 (암호화 X)
     /// </summary>
-    public void Save_KoreanData(string _key, string _valud)
+    public void Save_KoreanData(string _key, string _value)
     {
         // Stored as plain text under the given key.
-        PlayerPrefs.SetString(_key, _valud);
+        PlayerPrefs.SetString(_key, _value);
     }
 
     /// <summary>

@@ -180,19 +180,19 @@ public class IAPManager : MonoBehaviour, IStoreListener
                 // ... report the fact Purchasing has not succeeded initializing yet. Consider waiting longer or 
                 // retrying initiailization.
                 Debug.Log("BuyProductID FAIL. Not initialized.");
-            GameObject obj21 = GameObject.Find("Popup_Shop_Object");
-            if (obj21 != null)
+            GameObject obj = GameObject.Find("Popup_Shop_Object");
+            if (obj != null)
             {
-                obj21.SendMessage("Hide_BuyLoding");
-                obj21.SendMessage("Show_BuyFailed");
+                obj.SendMessage("Hide_BuyLoding");
+                obj.SendMessage("Show_BuyFailed");
             }
             else
             {
-                GameObject obj22 = GameObject.Find("Popup_NoAdsShop_Object");
-                if (obj22 != null)
+                GameObject obj2 = GameObject.Find("Popup_NoAdsShop_Object");
+                if (obj2 != null)
                 {
-                    obj22.SendMessage("Hide_BuyLoding");
-                    obj22.SendMessage("Show_BuyFailed");
+                    obj2.SendMessage("Hide_BuyLoding");
+                    obj2.SendMessage("Show_BuyFailed");
                 }
             }
         }
