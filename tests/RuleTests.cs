@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	/// <summary>The rules the jobs rest on.</summary>
+	/// <summary>Star totals and unlocks, scores, achievements, items, ads, the back key and pause.</summary>
 	public class RuleTests
 	{
 		[Fact]
